@@ -13,7 +13,7 @@ namespace Checklog
         public void AnalyzeEC(out string MSG)
         {
             MSG = "";
-            string filePath = Environment.CurrentDirectory + @"\EC.csv";
+            string filePath = Path.Combine(Environment.CurrentDirectory, "EC.csv");
             uint FSTimeOutCnt = 0;
 
             // A missing file is not an error; MSG stays empty.
