@@ -17,7 +17,7 @@ namespace Checklog
             uint FSTimeOutCnt = 0;
 
             // A missing file is not an error; MSG stays empty.
-            if (System.IO.File.Exists(filePath))
+            if (File.Exists(filePath))
             {
                 using (TextFieldParser csvParser = new TextFieldParser(filePath))
                 {
